@@ -79,7 +79,7 @@ namespace sCipher {
 
 					ResultFileName = FileName;
 
-					if ( WriteComp ) {
+					if ( WriteComp && WriteAES ) {
 						if ( checkBoxGzip.Checked == true ) {
 							ResultFileName += gzStr;
 						}
@@ -104,7 +104,7 @@ namespace sCipher {
 
 					if ( System.IO.File.Exists ( ResultFileName ) == false ) {
 						// 鍵チェック
-						if ( (checkBoxNoEncrypt.Checked == true) || ((checkBoxNoEncrypt.Checked == false) && (0 < textBoxPass.TextLength)) ) {
+						if ( !Aesen || (0 < textBoxPass.TextLength) ) {
 							ICryptoTransform Encryptor = null;
 							AesManaged aes = null;
 							// 暗号化/復号
@@ -134,9 +134,12 @@ namespace sCipher {
 								aes.Padding = PaddingMode.PKCS7;
 								Encryptor = aes.CreateDecryptor ();
 							}
+							Stream InputFile = null;
 							try {
 								Stream InputStream = new FileStream ( FileName, FileMode.Open, FileAccess.Read );
+								InputFile = InputStream;
 								Stream ResultStream = new FileStream ( ResultFileName, FileMode.Create, FileAccess.Write );
+								Stream ResultFile = ResultStream;
 								try {
 									if ( Aesen ) {
 										if ( WriteAES ) {
@@ -150,15 +153,15 @@ namespace sCipher {
 											textBoxLog.Text = ("復号\r\n");
 										}
 									}
-									if ( WriteComp ) {
+									if ( WriteComp && WriteAES ) {
 										if ( checkBoxGzip.Checked == true ) {
 											ResultStream = new GZipStream ( ResultStream, System.IO.Compression.CompressionMode.Compress );
-											textBoxLog.Text = ("圧縮\r\n");
+											textBoxLog.Text = ( Aesen ? textBoxLog.Text : "" ) + "圧縮\r\n";
 										}
 									}
 									if ( ReadDecomp ) {
 										InputStream = new GZipStream ( InputStream, System.IO.Compression.CompressionMode.Decompress );
-										textBoxLog.Text = ("解凍\r\n");
+										textBoxLog.Text = ( Aesen ? textBoxLog.Text : "" ) + "解凍\r\n";
 									}
 									InputStream.CopyTo ( ResultStream );
 									InputStream.Close ();
@@ -167,9 +170,16 @@ namespace sCipher {
 								}
 								catch ( Exception exp ) {
 									textBoxLog.Text += ( "なにかエラーが起きました\r\n"+exp.ToString()+"\r\n");
+									// 途中まで書いた出力ファイルは閉じて消す
+									InputFile.Close ();
+									ResultFile.Close ();
+									File.Delete ( ResultFileName );
 								}
 							}
 							catch {
+								if ( InputFile != null ) {
+									InputFile.Close ();
+								}
 								textBoxLog.Text += ("入力/出力ファイルが開けません\r\n");
 							}
 

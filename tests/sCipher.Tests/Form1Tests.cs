@@ -65,6 +65,11 @@ namespace sCipher.Tests {
 			File.Delete ( file );
 			Assert.Contains ( "復号", Execute ( file + ".aes", "secret" ) );
 			Assert.Equal ( Data, File.ReadAllBytes ( file ) );
+
+			// gzip にチェックが残っていても FILE.aes は FILE に戻す
+			File.Delete ( file );
+			Execute ( file + ".aes", "secret", gzip: true );
+			Assert.Equal ( Data, File.ReadAllBytes ( file ) );
 		}
 
 		[Fact]
@@ -85,7 +90,7 @@ namespace sCipher.Tests {
 			Assert.Equal ( new byte[] { 0x1f, 0x8b }, File.ReadAllBytes ( file + ".gz" ).Take ( 2 ) );
 
 			File.Delete ( file );
-			Execute ( file + ".gz", "", gzip: true, onlyGzip: true );
+			Execute ( file + ".gz", "" );
 			Assert.Equal ( Data, File.ReadAllBytes ( file ) );
 		}
 
@@ -132,8 +137,8 @@ namespace sCipher.Tests {
 			string file = MakeFile ( "a.txt" );
 			MakeFile ( "a.txt.aes" );
 			Assert.Contains ( "が既に存在します", Execute ( file, "secret" ) );
-			string gzFile = MakeFile ( "b.txt.gz" );
-			Assert.Contains ( "パスワードを指定してください", Execute ( gzFile, "" ) );
+			string aesFile = MakeFile ( "b.txt.aes" );
+			Assert.Contains ( "パスワードを指定してください", Execute ( aesFile, "", gzip: true, onlyGzip: true ) );
 			Assert.Equal ( 3, Directory.GetFileSystemEntries ( Dir ).Length );
 
 			string other = MakeFile ( "c.txt" );
@@ -144,6 +149,7 @@ namespace sCipher.Tests {
 			Execute ( encrypted, "secret" );
 			File.Delete ( encrypted );
 			Assert.Contains ( "なにかエラーが起きました", Execute ( encrypted + ".aes", "wrong" ) );
+			Assert.False ( File.Exists ( encrypted ) );
 		}
 
 		/// <summary>
